@@ -1,4 +1,4 @@
-namespace Gui.Wizard
+namespace RG.Gui.Wizard
 {
 	#region PageEventHandler
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Gui.Wizard;
+using RG.Gui.Wizard;
 using RG.Licensing.Activation;
 using RG.Licensing.Activation.Wizard;
 using Ekc;
@@ -198,6 +198,7 @@ namespace RG.Licensing
 			this.activationKeyTextBox.Size = new Size(199, 21);
 			this.activationKeyTextBox.TabIndex = 6;
 			this.activationKeyTextBox.TextChanged += new EventHandler(this.txtActivationKey_TextChanged);
+			this.activationKeyTextBox.KeyPress += new KeyPressEventHandler(this.txtActivationKey_KeyPress);
 			this.activationKeyLabel.AutoSize = true;
 			this.activationKeyLabel.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.activationKeyLabel.Location = new Point(12, 33);

@@ -385,7 +385,7 @@ namespace RG.Licensing.Info
 
 		public Account()
 		{
-			this.Url = RG.Licensing.T.V.U.W;
+			this.Url = global::Licensing.Resources.AppSettings.Instance.WebServiceUrl;
 			if (Account.IsLocalFileSystemWebService(this.Url))
 			{
 				base.UseDefaultCredentials = true;
