@@ -64,6 +64,26 @@ namespace RG.Licensing.Tests
 		}
 
 		[Fact]
+		public void ActivationWizardRegistersAValidEmailAndReportsTheRefusedRegistration()
+		{
+			ActivationForm form = ShowActivationForm();
+			form.keyTextBox.Text = ActivatorTests.Key;
+			form.wizardControl.NextTo(form.registerPage);
+			form.firstNameTextBox.Text = "Jane";
+			form.lastNameTextBox.Text = "Doe";
+			form.emailTextBox.Text = "jane.doe@example.online ";
+
+			form.wizardControl.nextButton.PerformClick();
+
+			Assert.False(form.registerValidationLabel.Visible);
+			Assert.Same(form.finishPage, form.wizardControl.page);
+			Assert.True(WaitFor(() => form.resultLabel.Visible));
+			Assert.Equal("The activation process has failed.", form.resultLabel.Text);
+			Assert.Equal("Activation key " + ActivatorTests.Key + " not found: no account to update.", form.errorLabel.Text);
+			form.Close();
+		}
+
+		[Fact]
 		public void DeactivationWizardReportsTheRefusedTransfer()
 		{
 			DeactivationForm form = new DeactivationForm(1001u, "LOCAL-INITIAL-KEY", 7, "RGLic Test");

@@ -691,7 +691,7 @@ namespace RG.Licensing.Activation
 
 		private bool ValidateEmailAddress(string emailAddress)
 		{
-			string regExpr = @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$";
+			string regExpr = @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\.)+))([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$";
 			System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(regExpr);
 			if(re.IsMatch(emailAddress))
 			{
@@ -833,7 +833,7 @@ namespace RG.Licensing.Activation
 				this.emailTextBox.Focus();
 				return;
 			}
-			if(!this.ValidateEmailAddress(this.emailTextBox.Text))
+			if(!this.ValidateEmailAddress(this.emailTextBox.Text.Trim()))
 			{
 				this.registerValidationLabel.Text = "The provided email address does not appear to be valid.";
 				this.registerValidationLabel.Visible = true;
