@@ -25,9 +25,9 @@ namespace RG.Licensing.Activation
 		internal RG.Gui.Wizard.Header finishHeader;
 		internal System.Windows.Forms.Label supportLabel;
 		internal System.Windows.Forms.Label resultLabel;
-		internal System.ComponentModel.BackgroundWorker updateWorker;
+		internal System.ComponentModel.BackgroundWorker activationWorker;
 		internal System.Windows.Forms.LinkLabel purchaseLinkLabel;
-		internal System.ComponentModel.BackgroundWorker activateWorker;
+		internal System.ComponentModel.BackgroundWorker registrationWorker;
 		internal System.Windows.Forms.Label validatingLabel;
 		internal System.Windows.Forms.GroupBox trialGroupBox;
 		internal System.Windows.Forms.ProgressBar daysLeftProgress;
@@ -102,8 +102,8 @@ namespace RG.Licensing.Activation
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ActivationForm));
-			this.updateWorker = new System.ComponentModel.BackgroundWorker();
-			this.activateWorker = new System.ComponentModel.BackgroundWorker();
+			this.activationWorker = new System.ComponentModel.BackgroundWorker();
+			this.registrationWorker = new System.ComponentModel.BackgroundWorker();
 			this.wizardControl = new RG.Gui.Wizard.Wizard();
 			this.trialPage = new RG.Gui.Wizard.WizardPage();
 			this.trialInfoLabel = new System.Windows.Forms.Label();
@@ -157,15 +157,15 @@ namespace RG.Licensing.Activation
 			this.activationKeyGroup.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// updateWorker
+			// activationWorker
 			// 
-			this.updateWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.activationWorker_DoWork);
-			this.updateWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.activationWorker_RunWorkerCompleted);
+			this.activationWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.activationWorker_DoWork);
+			this.activationWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.activationWorker_RunWorkerCompleted);
 			// 
-			// activateWorker
+			// registrationWorker
 			// 
-			this.activateWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.registrationWorker_DoWork);
-			this.activateWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.registrationWorker_RunWorkerCompleted);
+			this.registrationWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.registrationWorker_DoWork);
+			this.registrationWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.registrationWorker_RunWorkerCompleted);
 			// 
 			// wizardControl
 			// 
@@ -853,11 +853,11 @@ namespace RG.Licensing.Activation
 			this.wizardControl.NextEnabled = false;
 			if(this.accountRegistered)
 			{
-				this.updateWorker.RunWorkerAsync();
+				this.activationWorker.RunWorkerAsync();
 			}
 			else
 			{
-				this.activateWorker.RunWorkerAsync();
+				this.registrationWorker.RunWorkerAsync();
 			}			
 		}
 
@@ -901,7 +901,7 @@ namespace RG.Licensing.Activation
 				}
 				else
 				{
-					this.updateWorker.RunWorkerAsync();					
+					this.activationWorker.RunWorkerAsync();					
 				}
 			}
 			else
