@@ -1,13 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RG.Gui.Wizard;
 using RG.Licensing.Activation;
 using RG.Licensing.Activation.Wizard;
-using Ekc;
-using Ekc.Comp;
 
 namespace RG.Licensing
 {
@@ -42,11 +39,11 @@ namespace RG.Licensing
 			this.InitializeComponent();
 		}
 
-		private void RegistrationForm_Load(object sender, EventArgs e)
+		private void DeactivationForm_Load(object sender, EventArgs e)
 		{
 			base.Text = this.productName + " - Deactivation Wizard";
 			this.infoLabel.Text = string.Format(this.infoLabel.Text, this.productName);
-			this.deactivateHeader.Title = (this.resultHeader.Title = this.productName);
+			this.deactivateHeader.Title = this.resultHeader.Title = this.productName;
 		}
 
 		private void wizard_Load(object sender, EventArgs e)
@@ -56,7 +53,7 @@ namespace RG.Licensing
 
 		private void txtActivationKey_TextChanged(object sender, EventArgs e)
 		{
-			this.wizardControl.NextEnabled = (this.activationKeyTextBox.Text.Length == 24);
+			this.wizardControl.NextEnabled = this.activationKeyTextBox.Text.Length == 24;
 		}
 
 		private void txtActivationKey_KeyPress(object sender, KeyPressEventArgs e)
@@ -75,7 +72,7 @@ namespace RG.Licensing
 			this.deactivationWorker.RunWorkerAsync();
 		}
 
-		private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+		private void deactivationWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
 			StandAloneActivator standAloneActivator = new StandAloneActivator(this.keyId, this.productName, this.programId, this.initialLicenseKey);
 			try
@@ -88,7 +85,7 @@ namespace RG.Licensing
 			e.Result = standAloneActivator;
 		}
 
-		private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		private void deactivationWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			StandAloneActivator standAloneActivator = (StandAloneActivator)e.Result;
 			if (standAloneActivator != null)
@@ -160,8 +157,8 @@ namespace RG.Licensing
 			this.activationKeyGroup.SuspendLayout();
 			this.resultPage.SuspendLayout();
 			base.SuspendLayout();
-			this.deactivationWorker.DoWork += new DoWorkEventHandler(this.backgroundWorker_DoWork);
-			this.deactivationWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.backgroundWorker_RunWorkerCompleted);
+			this.deactivationWorker.DoWork += new DoWorkEventHandler(this.deactivationWorker_DoWork);
+			this.deactivationWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.deactivationWorker_RunWorkerCompleted);
 			this.wizardControl.Controls.Add(this.deactivatePage);
 			this.wizardControl.Controls.Add(this.resultPage);
 			this.wizardControl.Dock = DockStyle.Fill;
@@ -278,7 +275,7 @@ namespace RG.Licensing
 			base.MaximizeBox = false;
 			base.Name = "DeactivationForm";
 			base.StartPosition = FormStartPosition.CenterScreen;
-			base.Load += new EventHandler(this.RegistrationForm_Load);
+			base.Load += new EventHandler(this.DeactivationForm_Load);
 			this.wizardControl.ResumeLayout(false);
 			this.deactivatePage.ResumeLayout(false);
 			this.activationKeyGroup.ResumeLayout(false);
