@@ -31,7 +31,7 @@ namespace RG.Licensing.Activation
 			this.keyConnection = new KeyConnection();
 			this.keyValue = new KeyValue();
 			this.keyConnection.AppPath = "";
-			this.keyActivation.ActivationWebServiceURL = "http://licensing.example/licensing/Service.asmx";
+			this.keyActivation.ActivationWebServiceURL = ServiceUrl;
 			this.keyActivation.KeyConnection = this.keyConnection;
 		}
 
