@@ -398,8 +398,8 @@ namespace RG.Licensing.Info
 		[SoapDocumentMethod("http://demo.eleckey.net/GetAccountInfo", RequestNamespace = "http://demo.eleckey.net/", ResponseNamespace = "http://demo.eleckey.net/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetAccountInfoRes GetAccountInfo(string ActivationKey)
 		{
-			object[] array = base.Invoke("GetAccountInfo", new object[] { ActivationKey });
-			return (GetAccountInfoRes)array[0];
+			object[] results = base.Invoke("GetAccountInfo", new object[] { ActivationKey });
+			return (GetAccountInfoRes)results[0];
 		}
 
 		public void GetAccountInfoAsync(string ActivationKey)
@@ -431,7 +431,7 @@ namespace RG.Licensing.Info
 		[SoapDocumentMethod("http://demo.eleckey.net/UpdateAccountInfo", RequestNamespace = "http://demo.eleckey.net/", ResponseNamespace = "http://demo.eleckey.net/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public UpdateAccountInfoRes UpdateAccountInfo(string ActivationKey, string FirstName, string LastName, string Company, string Email, string Phone, string Fax, string Street, string City, string Zip, string State, string Country)
 		{
-			object[] array = base.Invoke("UpdateAccountInfo", new object[]
+			object[] results = base.Invoke("UpdateAccountInfo", new object[]
 			{
 				ActivationKey,
 				FirstName,
@@ -446,7 +446,7 @@ namespace RG.Licensing.Info
 				State,
 				Country
 			});
-			return (UpdateAccountInfoRes)array[0];
+			return (UpdateAccountInfoRes)results[0];
 		}
 
 		public void UpdateAccountInfoAsync(string ActivationKey, string FirstName, string LastName, string Company, string Email, string Phone, string Fax, string Street, string City, string Zip, string State, string Country)
