@@ -53,7 +53,7 @@ namespace RG.Licensing
 
 		private void txtActivationKey_TextChanged(object sender, EventArgs e)
 		{
-			this.wizardControl.NextEnabled = this.activationKeyTextBox.Text.Length == 24;
+			this.wizardControl.NextEnabled = this.activationKeyTextBox.ValidActivationKey;
 		}
 
 		private void txtActivationKey_KeyPress(object sender, KeyPressEventArgs e)

@@ -723,18 +723,18 @@ namespace RG.Licensing.Activation
 		private void wizardPageActivate_ShowFromNext(object sender, System.EventArgs e)
 		{
 			this.wizardControl.BackEnabled = !this.skipTrial;
-			this.wizardControl.NextEnabled = this.keyTextBox.Text.Length == 24;
+			this.wizardControl.NextEnabled = this.keyTextBox.ValidActivationKey;
 		}
 
 		private void wizardPageActivate_ShowFromBack(object sender, System.EventArgs e)
 		{
 			this.wizardControl.BackEnabled = !this.skipTrial;
-			this.wizardControl.NextEnabled = this.keyTextBox.Text.Length == 24;
+			this.wizardControl.NextEnabled = this.keyTextBox.ValidActivationKey;
 		}
 
 		private void txtActivationKey_TextChanged(object sender, System.EventArgs e)
 		{
-			this.wizardControl.NextEnabled = this.keyTextBox.Text.Length == 24;
+			this.wizardControl.NextEnabled = this.keyTextBox.ValidActivationKey;
 		}
 
 		private void lkBuyActivationKey_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
